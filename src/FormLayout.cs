@@ -1,0 +1,960 @@
+using System;
+using System.Windows.Forms;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.IO;
+using System.Drawing.Drawing2D;
+
+namespace BC
+{
+    /// <summary>
+    /// Static helpers that render button images for the current settings held in vals and write
+    /// them as PNG files next to the application's parent folder. Each draw method picks the plain
+    /// file name, or the "_hov" file name when vals.hovmod is set, so a hover variant never
+    /// overwrites the normal image.
+    /// </summary>
+    class FormLayout
+    {
+        /// <summary>
+        /// Gets a Font object that is used for droppdown object.
+        /// </summary>
+        /// <param name="family">Font family e.g. "Segoe UI"</param>
+        /// <returns>Font object</returns>
+        public static Font FontDropDown(string family)
+        {
+            // The dropdown font is always 9 points. If the regular style cannot be built for the
+            // given family, the bold style of the same family is tried instead, and any failure
+            // there reaches the caller.
+            float emSize = 9;
+            Font tahoma = default(Font);
+            try
+            {
+                tahoma = new Font(family, emSize, FontStyle.Regular);
+                return tahoma;
+            }
+            catch (Exception ex)
+            {
+                tahoma = new Font(family, emSize, FontStyle.Bold);
+                return tahoma;
+            }
+        }
+        /// <summary>
+        /// Gets the rounded Corners rectangle GraphicsPath instance.
+        /// </summary>
+        /// <param name="width">Width of the Figure.</param>
+        /// <param name="height">Height of the Figure.</param>
+        /// <param name="aa">Arc Angle.</param>
+        /// <returns>Rounded Corners rectangle GraphicsPath instance.</returns>
+        public static GraphicsPath getrounded(int width, int height, int aa)
+        {
+            // The outline runs clockwise from the top edge, and each corner arc spans a square of
+            // side aa * 2. The sides end at width - aa * 2 or height - aa * 2 rather than at width
+            // - aa, so the path leaves a straight joining segment up to each arc. For example,
+            // width 100, height 40 and aa 5 give a top line from 5 to 90 and an arc box from x 90
+            // to 100. If aa * 2 is larger than width or height, the arcs overlap.
+            GraphicsPath g = new GraphicsPath();
+            g.AddLine(aa, 0, width - aa * 2, 0);
+            g.AddArc(width - aa * 2, 0, aa * 2, aa * 2, 270, 90);
+            g.AddLine(width, aa, width, height - aa * 2);
+            g.AddArc(width - aa * 2, height - aa * 2, aa * 2, aa * 2, 0, 90);
+            g.AddLine(width - aa * 2, height, aa, height);
+            g.AddArc(0, height - aa * 2, aa * 2, aa * 2, 90, 90);
+            g.AddLine(0, height - aa * 2, 0, aa);
+            g.AddArc(0, 0, aa * 2, aa * 2, 180, 90);
+
+            // Closing the figure joins the last arc back to the first line, so FillPath fills one
+            // closed region.
+            g.CloseFigure();
+            return g;
+        }
+
+
+
+
+        /// <summary>
+        /// Draws the selected shape with a silver-to-transparent diagonal gradient on a transparent
+        /// background. An ArgumentException is caught and nothing is written, so a zero or negative
+        /// vals.width or vals.height leaves any earlier file in place. Any other exception reaches
+        /// the caller.
+        /// </summary>
+        public static void getshape(int radiuss)
+        {
+            try
+            {
+                string path = "";
+                if (!vals.hovmod)
+                {
+                    // GetDirectoryName(Application.StartupPath) is the parent of the startup
+                    // folder, so every file goes one level above the executable's folder.
+                    path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+                }
+                else
+                {
+                    path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
+                }
+
+                Rectangle myRectangle = new Rectangle(0, 0, vals.width, vals.height);
+                Bitmap bmp = new Bitmap(vals.width, vals.height);
+
+                Graphics g = Graphics.FromImage(bmp);
+                g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
+                g.PixelOffsetMode = System.Drawing.Drawing2D.PixelOffsetMode.HighQuality;
+
+                SolidBrush sb = new SolidBrush(Color.Transparent);
+                Point p1 = new Point(0, 0);
+                Point p2 = new Point(vals.width, vals.height);
+                LinearGradientBrush lb = new System.Drawing.Drawing2D.LinearGradientBrush(p1, p2, Color.Silver, Color.Transparent);
+
+                // Clearing to transparent first keeps the parts outside the shape see-through in
+                // the saved PNG.
+                g.FillRectangle(sb, myRectangle);
+                if (vals.shape == "Triangle")
+                {
+                    // The triangle points right: the left edge is full height and the tip sits at
+                    // mid-height on the right edge. height / 2 is integer division, so an odd
+                    // height puts the tip one half pixel high.
+                    g.FillPolygon(lb, new Point[] { new Point(0, 0), new Point(0, vals.height), new Point(vals.width, vals.height / 2) });
+                }
+                if (vals.shape == "Ellipse")
+                {
+                    g.FillEllipse(lb, myRectangle);
+                }
+                if (vals.shape == "Rectangle")
+                {
+                    g.FillRectangle(lb, myRectangle);
+                }
+                if (vals.shape == "Rounded Corners Rectangle")
+                {
+                    // rad is computed but never used. Convert.ToInt16 throws an OverflowException
+                    // above 32767, and that exception is not caught by the handler below.
+                    int rad = Convert.ToInt16(radiuss);
+
+                    GraphicsPath gp1 = getrounded(vals.width, vals.height, Convert.ToInt32(radiuss));
+                    g.FillPath(lb, gp1);
+                    gp1.Dispose();
+
+                }
+                // Saving happens before any disposal, so the bitmap is still valid when it is
+                // encoded. An unrecognised shape name saves only the transparent background.
+                bmp.Save(path);
+                bmp.Dispose();
+                g.Dispose();
+                lb.Dispose();
+                bmp.Dispose();
+            }
+            catch (ArgumentException e)
+            {
+            }
+        }
+
+
+        /// <summary>
+        /// Fills the shape with a linear gradient from start to end in the direction vals.endre.
+        /// The Rectangle case uses a brush sized one pixel smaller, so its right and bottom edges
+        /// stay transparent.
+        /// </summary>
+        public static void getgradientbg(Color start, Color end, int radiuss)
+        {
+            Bitmap bmp = new Bitmap(vals.width, vals.height);
+            string path = "";
+
+            if (!vals.hovmod)
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+            }
+            else
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
+            }
+
+            Rectangle rectangle = new Rectangle(0, 0, vals.width - 1, vals.height - 1);
+
+            // The gradient for the Rectangle case spans width - 1 by height - 1. For example, a
+            // 100 x 40 image is filled over 0..98 by 0..38.
+            Brush brush = new LinearGradientBrush(rectangle, start, end, vals.endre);
+
+            Graphics g = Graphics.FromImage(bmp);
+
+            Rectangle myRectangle = new Rectangle(0, 0, vals.width, vals.height);
+
+            SolidBrush Brush = new SolidBrush(Color.Transparent);
+            Point p1 = new Point(0, 0);
+            Point p2 = new Point(vals.width, vals.height);
+            LinearGradientBrush lb = new System.Drawing.Drawing2D.LinearGradientBrush(myRectangle, start, end, vals.endre);
+
+            switch (vals.shape)
+            {
+                case "Ellipse":
+                    // The transparent fill is needed only for shapes that do not cover the whole
+                    // bitmap. The Rectangle case skips it.
+                    g.FillRectangle(Brush, myRectangle);
+                    g.FillEllipse(lb, myRectangle);
+                    Brush.Dispose();
+                    lb.Dispose();
+                    break;
+                case "Rectangle":
+                    g.FillRectangle(brush, rectangle);
+                    break;
+                case "Triangle":
+                    {
+                        g.FillRectangle(Brush, myRectangle);
+                        g.FillPolygon(lb, new Point[] { new Point(0, 0), new Point(0, vals.height), new Point(vals.width, vals.height / 2) });
+
+                        Brush.Dispose();
+                        lb.Dispose();
+                        break;
+                    }
+                case "Rounded Corners Rectangle":
+                    {
+                        g.FillRectangle(Brush, myRectangle);
+
+                        GraphicsPath gp1 = getrounded(vals.width, vals.height, radiuss);
+                        g.FillPath(lb, gp1);
+                        gp1.Dispose();
+
+                        break;
+                    }
+            }
+            // Several brushes are disposed again here after some cases already disposed them. GDI+
+            // brushes allow repeated Dispose calls.
+            bmp.Save(path);
+            g.Dispose();
+            bmp.Dispose();
+            brush.Dispose();
+            lb.Dispose();
+            Brush.Dispose();
+        }
+
+
+        /// <summary>
+        /// Draws a radial gradient: the colour x lies on the bitmap's outer rectangle and y at its
+        /// centre. intt is a percentage that sets the size of the solid centre area.
+        /// </summary>
+        public static void inoutgradient(Color x, Color y, int radiuss, int intt)
+        {
+            // Create a bitmap wit specified width and height
+            int cut_value = 0;
+            int minus_val = 0;//selectionvalue
+            // With both offsets at zero, the bitmap has the full button size.
+            Bitmap bmp = new Bitmap(vals.width - minus_val, vals.height - cut_value);
+            string path = "";
+
+            if (!vals.hovmod)
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+            }
+            else
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
+            }
+
+            Rectangle rct = new Rectangle(0, 0, vals.width, vals.height);
+
+            //define an array of points for the four corners of the rectangle
+
+            Point[] cornerPoints =
+                    {
+                        new Point (0, 0),
+                        new Point(0, rct.Height - cut_value),
+                        new Point(rct.Width - minus_val, rct.Height - cut_value),
+                        new Point(rct.Width - minus_val, 0),               
+                    };
+            // The gradient path is the full bitmap rectangle, so shapes smaller than it show only
+            // the inner part of the gradient.
+            PathGradientBrush pathBrush = new PathGradientBrush(cornerPoints);
+            // A single surround colour is applied to every boundary point.
+            pathBrush.SurroundColors = new Color[] { x };
+            // FocusScales scales the area filled with CenterColor. For example, intt 30 gives 0.3,
+            // so a central area at 30% of the width and height is solid y and the blend runs from
+            // there to the edge. Values are not clamped, so intt must stay within 0..100.
+            float focus = ((float)intt / (float)100) - 0;
+            pathBrush.FocusScales = new PointF(focus, focus);
+            pathBrush.CenterColor = y;
+            // Create graphics object for drawing
+            Graphics g = Graphics.FromImage(bmp);
+
+            switch (vals.shape)
+            {
+                case "Rectangle":
+                    g.FillRectangle(pathBrush, rct);
+                    break;
+                case "Ellipse":
+                    g.FillEllipse(pathBrush, rct);
+                    break;
+                case "Triangle":
+                    g.FillPolygon(pathBrush, new Point[] { new Point(0, 0), new Point(0, vals.height), new Point(vals.width, vals.height / 2) });
+                    break;
+                case "Rounded Corners Rectangle":
+                    {
+                        GraphicsPath gp1 = getrounded(vals.width, vals.height, Convert.ToInt32(radiuss));
+                        g.FillPath(pathBrush, gp1);
+                        gp1.Dispose();
+
+                        break;
+                    }
+            }
+            bmp.Save(path);
+            bmp.Dispose();
+            g.Dispose();
+            pathBrush.Dispose();
+        }
+
+
+        /// <summary>
+        /// Fills the shape with the single colour x. The bitmap is not cleared, so the pixels
+        /// outside the shape stay at a new Bitmap's default.
+        /// </summary>
+        public static void getsinglecolor(Color x, int radiuss)
+        {
+            Bitmap bmp = new Bitmap(vals.width, vals.height);
+            string path = "";
+
+            if (!vals.hovmod)
+            {
+
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+            }
+            else
+            {
+
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
+            }
+            // The Rectangle and Ellipse cases use width - 1 by height - 1, leaving the last column
+            // and row unfilled.
+            Rectangle rectangle = new Rectangle(0, 0, vals.width - 1, vals.height - 1);
+
+            SolidBrush brush = new SolidBrush(x);
+
+            Graphics g = Graphics.FromImage(bmp);
+
+            switch (vals.shape)
+            {
+                case "Rectangle":
+                    g.FillRectangle(brush, rectangle);
+                    break;
+                case "Ellipse":
+                    g.FillEllipse(brush, rectangle);
+                    break;
+                case "Triangle":
+                    g.FillPolygon(brush, new Point[] { new Point(0, 0), new Point(0, vals.height), new Point(vals.width, vals.height / 2) });
+                    break;
+                case "Rounded Corners Rectangle":
+                    {
+                        GraphicsPath gp1 = getrounded(vals.width, vals.height, radiuss);
+                        g.FillPath(brush, gp1);
+                        gp1.Dispose();
+
+                        break;
+                    }
+
+            }
+            bmp.Save(path);
+            bmp.Dispose();
+            g.Dispose();
+            brush.Dispose();
+        }
+
+        /// <summary>
+        /// Renders the glossy two-band style. The first half blends from the light colour to the
+        /// mid colour, and at position 0.5 it jumps to the dark pair, so a hard line splits the
+        /// button along vistamod's direction.
+        /// </summary>
+        public static void drawVista(int radiuss, LinearGradientMode vistamod)
+        {
+
+            // Figure out the path, and if it is the hover mode.
+            string path = "";
+            if (!vals.hovmod)
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+            }
+            else
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
+            }
+
+            string one = "#b8b9bb";
+            string two = "#4c5054";
+            string three = "#04090f";
+            string four = "#04090e";
+
+
+            ColorBlend cb = new ColorBlend(4);
+            cb.Colors = new Color[]
+                 {System.Drawing.ColorTranslator.FromHtml(one),
+                  System.Drawing.ColorTranslator.FromHtml(two),
+                  System.Drawing.ColorTranslator.FromHtml(three),
+                  System.Drawing.ColorTranslator.FromHtml(four)
+                 };
+            // The duplicated 0.5 position makes the change between the upper and lower bands
+            // abrupt instead of blended.
+            cb.Positions = new float[] { 0, 0.5f, 0.5f, 1 };
+            int ebx = 0, eby = 0;
+
+            // Zero offsets make Vistasit draw over the full vals.width by vals.height.
+            Image img = Vistasit(radiuss, cb, vistamod, ebx, eby);
+            img.Save(path);
+            img.Dispose();
+
+        }
+
+        /// <summary>
+        /// Builds and returns a bitmap with the shape filled by cb along mod. It draws a black
+        /// outline on the edge and a gray inner outline about 2 pixels inside. ebx is subtracted
+        /// from the width and eby from the height. The caller owns and must dispose the returned
+        /// image. The path computed here is not used.
+        /// </summary>
+        public static Image Vistasit(
+           int aa,
+            ColorBlend cb, LinearGradientMode mod, int ebx, int eby)
+        {
+            string path = "";
+            if (!vals.hovmod)
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+            }
+            else
+            {
+                System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
+            }
+
+            int cut_value = ebx, minus_val = eby;
+            Bitmap bmp = new Bitmap(vals.width - cut_value, vals.height - minus_val);
+
+            SolidBrush solidBrush = new SolidBrush(Color.Transparent);
+            SolidBrush solidBrush1 = new SolidBrush(Color.Black);
+            SolidBrush solidBrush1_ = new SolidBrush(ColorTranslator.FromHtml("Gray"));
+            Pen pen = new Pen(solidBrush1);
+            Pen pen1 = new Pen(solidBrush1_);
+
+            Rectangle bmp_rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
+
+            string one = "#b8b9bb";
+            Graphics g = Graphics.FromImage(bmp);
+            // The transparent fill is drawn before SmoothingMode is set. This makes no difference
+            // for an axis-aligned full-bitmap rectangle.
+            g.FillRectangle(solidBrush, bmp_rect);
+            g.SmoothingMode = SmoothingMode.HighQuality;
+
+
+            Rectangle myRectangle = new Rectangle(0, 0, vals.width - cut_value, vals.height - minus_val);
+            LinearGradientBrush lb = new System.Drawing.Drawing2D.LinearGradientBrush(myRectangle, ColorTranslator.FromHtml(one), Color.Transparent, mod);
+            // InterpolationColors replaces the two colours given to the constructor, so only cb
+            // decides the gradient. cb.Positions must start at 0, end at 1 and match the length of
+            // cb.Colors.
+            lb.InterpolationColors = cb;
+
+            switch (vals.shape)
+            {
+                case "Rounded Corners Rectangle":
+                    GraphicsPath round_rect = getrounded(vals.width - cut_value, vals.height - minus_val, aa);
+                    GraphicsPath round_rect1 = new GraphicsPath();
+                    // The inner highlight follows the outer rounded path inset by 2 pixels.
+                    // Several of its arc boxes are 2 pixels taller or wider than aa * 2, so the
+                    // inset is not uniform.
+                    round_rect1.AddLine(aa, 2, vals.width - cut_value - aa * 2, 2);
+                    round_rect1.AddArc(vals.width - cut_value - aa * 2 - 2, 2, aa * 2, aa * 2 + 2, 270, 90);
+                    round_rect1.AddLine(vals.width - cut_value - 2, aa, vals.width - cut_value - 2, vals.height - minus_val - aa * 2);
+                    round_rect1.AddArc(vals.width - cut_value - aa * 2 - 2, vals.height - minus_val - aa * 2, aa * 2, aa * 2 - 2, 0, 90);
+                    round_rect1.AddLine(vals.width - cut_value - aa * 2, vals.height - minus_val - 2, aa, vals.height - minus_val - 2);
+                    round_rect1.AddArc(2, vals.height - minus_val - aa * 2, aa * 2, aa * 2 - 2, 90, 90);
+                    round_rect1.AddLine(2, vals.height - minus_val - aa * 2, 2, aa);
+                    round_rect1.AddArc(2, 2, aa * 2 + 2, aa * 2 + 2, 180, 90);
+                    round_rect1.CloseFigure();
+                    // execute your drawing using this shape.
+                    PathGradientBrush trans = new PathGradientBrush(round_rect);
+                    g.FillPath(lb, round_rect);
+                    g.DrawPath(pen, round_rect);
+                    g.DrawPath(pen1, round_rect1);
+                    trans.Dispose();
+                    round_rect.Dispose();
+                    round_rect1.Dispose();
+                    break;
+                case "Ellipse":
+                    // Shrinking the box by one pixel keeps the ellipse's right and bottom edges
+                    // inside the bitmap.
+                    myRectangle.Height -= 1;
+                    myRectangle.Width -= 1;
+                    g.FillEllipse(lb,
+                                    myRectangle);
+                    g.DrawEllipse(pen,
+                                    0,
+                                    0,
+                                    vals.width - cut_value - 1,
+                                    vals.height - minus_val - 1);
+                    g.DrawEllipse(pen1,
+                                    2,
+                                    2,
+                                    vals.width - cut_value - 4,
+                                    vals.height - minus_val - 4);
+                    break;
+                case "Rectangle":
+                    g.FillRectangle(lb,
+                                    myRectangle);
+                    // This outline's right and bottom edges fall at width and height, one pixel
+                    // past the bitmap, so those two sides are clipped.
+                    g.DrawRectangle(pen,
+                                    0,
+                                    0,
+                                    vals.width - cut_value,
+                                    vals.height - minus_val);
+
+                    g.DrawRectangle(pen1,
+                                    2,
+                                    2,
+                                    vals.width - cut_value - 4,
+                                    vals.height - minus_val - 4);
+                    break;
+                case "Triangle":
+                    g.FillPolygon(lb,
+                                    new Point[] { new Point(
+                                        0,
+                                        0), 
+                                        new Point(
+                                        0,
+                                        vals.height - minus_val), 
+                                        new Point(
+                                        vals.width - cut_value,
+                                        (vals.height - minus_val) / 2) 
+                                        }
+                                    );
+                    g.DrawPolygon(pen, new Point[] { new Point(
+                                     0,
+                                      0), new Point(
+                                       0,
+                                         vals.height - minus_val), new Point(
+                                         vals.width - cut_value,
+                                           (vals.height - minus_val) / 2) });
+
+                    // The inner triangle is inset by eye: 2 pixels on the left edge and 4 pixels
+                    // at the top, bottom and tip.
+                    g.DrawPolygon(pen1,
+                                    new Point[] { new Point(
+                                                2,
+                                                4), new Point(
+                                                2,
+                                                vals.height - minus_val - 4), new Point(
+                                               vals.width - cut_value - 4,
+                                               (vals.height - minus_val) / 2) });
+                    break;
+            }
+            g.Dispose();
+            lb.Dispose();
+            pen.Dispose();
+            pen1.Dispose();
+            solidBrush1.Dispose();
+            solidBrush1_.Dispose();
+            solidBrush.Dispose();
+
+            return bmp;
+        }
+
+        /// <summary>
+        /// Draws a symmetric band gradient: dark edges of thickness 1/s on both sides and the
+        /// light-to-mid blend between them. hscrollbar7 must be at least 2. At 0 the positions
+        /// become infinite or NaN, and at 1 the positions fall out of order. For example, s 4 gives
+        /// positions 0, 0.25, 0.25, 0.75, 0.75, 1.
+        /// </summary>
+        public static void hamburgerss(int hscrollbar7, int radiuss)
+        {
+            string path = "";
+            if (!vals.hovmod)
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+            }
+            else
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
+            }
+
+            string one = "#b8b9bb";
+            string two = "#4c5054";
+            string three = "#04090f";
+            string four = "#04090e";
+            // ColorBlend(4) is created with four slots, but the Colors and Positions assignments
+            // below replace them with six-element arrays.
+            ColorBlend cb = new ColorBlend(4);
+            int s = hscrollbar7;//local
+            cb.Colors = new Color[]
+                 {System.Drawing.ColorTranslator.FromHtml(three),
+                  System.Drawing.ColorTranslator.FromHtml(four),
+                  System.Drawing.ColorTranslator.FromHtml(one),
+                  System.Drawing.ColorTranslator.FromHtml(two),
+                  System.Drawing.ColorTranslator.FromHtml(four),
+                  System.Drawing.ColorTranslator.FromHtml(three)
+                 };
+            cb.Positions = new float[] { 0, 1f / s, 1f / s, (s - 1) * 1f / s, (s - 1) * 1f / s, 1 };
+            int ebx = 0, eby = 0;
+            Image img = Vistasit(radiuss, cb, vals.vistamod, ebx, eby);
+            img.Save(path);
+            img.Dispose();
+        }
+
+
+        /// <summary>
+        /// Applies a colour matrix to the saved image. hscrollbar3, 4 and 5 are percentages that
+        /// become the red, green and blue outputs, and hscrollbar1 becomes the alpha output. Every
+        /// output channel receives the same factor from each of red, green, blue and alpha, so the
+        /// result depends on the sum of the source channels. For example, 50 gives 0.5. Any failure
+        /// is swallowed and the file stays as it was.
+        /// </summary>
+        public static void vistacolor(int hscrollbar1,
+            int hscrollbar3, int hscrollbar4, int hscrollbar5)
+        {
+            try
+            {
+
+                string path = "";  //Image path string
+                string path2 = ""; //Image path2 string
+
+                if (!vals.hovmod)
+                {
+                    path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+                    path2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + 2 + ".png");
+                }
+                else
+                {
+                    path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
+                    path2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov" + 2 + ".png");
+                }
+
+                int hscrollbar1value = hscrollbar1;
+                float hscrollbar1expvalue = (float)hscrollbar1value / 100;
+
+                int hscrollbar3value = hscrollbar3;
+                float hscrollbar3expvalue = (float)hscrollbar3value / 100;
+
+                int hscrollbar4value = hscrollbar4;
+                float hscrollbar4expvalue = (float)hscrollbar4value / 100;
+
+                int hscrollbar5value = hscrollbar5;
+                float hscrollbar5expvalue = (float)hscrollbar5value / 100;
+
+
+                float[][] ptsArray = new float[][] {
+                    new float[] {0f                   , 0f                      , 0f                        , hscrollbar1expvalue       , 0f},
+                    new float[] {hscrollbar3expvalue  , hscrollbar4expvalue     , hscrollbar5expvalue       , hscrollbar1expvalue       , 0f},
+                    new float[] {hscrollbar3expvalue  , hscrollbar4expvalue     , hscrollbar5expvalue       , hscrollbar1expvalue       , 0f},
+                    new float[] {hscrollbar3expvalue  , hscrollbar4expvalue     , hscrollbar5expvalue       , hscrollbar1expvalue       , 0f},
+                    new float[] {0f                   , 0f                      , 0f                        , 0f                        , 0f}
+                    };
+                System.Drawing.Imaging.ColorMatrix clrMatrix = new System.Drawing.Imaging.ColorMatrix(ptsArray);
+                System.Drawing.Imaging.ImageAttributes imgAttributes = new System.Drawing.Imaging.ImageAttributes();
+                imgAttributes.SetColorMatrix(clrMatrix);
+
+                // The image is drawn onto itself and saved under a second name. Saving over a file
+                // that Image.FromFile still holds open fails in GDI+, so the result goes through
+                // path2 and is then copied back onto path.
+                Image img = Image.FromFile(path);
+                Graphics g = Graphics.FromImage(img);
+                g.DrawImage(img, new Rectangle(0, 0, img.Width, img.Height), 0, 0, img.Width, img.Height, GraphicsUnit.Pixel, imgAttributes);
+
+                img.Save(path2);
+                img.Dispose();
+                g.Dispose();
+
+                Image img2 = Image.FromFile(path2);
+                img2.Save(path);
+                img2.Dispose();
+            }
+            catch (Exception e)
+            {
+            }
+        }
+        /// <summary>
+        /// Rotates the saved image by the net number of quarter turns, leftrotated minus
+        /// rightrotated, in whichever direction is larger. Errors, including a missing file, are
+        /// swallowed.
+        /// </summary>
+        public static void getrotated()
+        {
+            string path = "";
+            string path2 = "";
+            if (!vals.hovmod)
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+                path2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + 2 + ".png");
+            }
+            else
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
+                path2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov" + 2 + ".png");
+            }
+            try
+            {
+                int total = 0;
+                bool left = false;
+
+                if (vals.leftrotated > vals.rightrotated)
+                {
+                    total = vals.leftrotated - vals.rightrotated;
+                    left = true;
+                }
+                else
+                {
+                    total = vals.rightrotated - vals.leftrotated;
+                    left = false;
+                }
+                Image img = Image.FromFile(path);
+                int widthre = vals.width;
+                int heightre = vals.height;
+
+                // An odd number of quarter turns swaps the width and height. Before rotating, the
+                // image is rescaled to those swapped sizes so that it comes out at vals.width by
+                // vals.height. For example, a 100 x 40 button turned once is scaled to 40 x 100
+                // and then rotated back to 100 x 40.
+                if (total % 2 != 0)
+                {
+                    widthre = vals.height;
+                    heightre = vals.width;
+                }
+
+                Bitmap bmp = new Bitmap(img, widthre, heightre);
+                // The source is disposed before saving, which releases the file lock so the result
+                // can overwrite path directly.
+                img.Dispose();
+                if (left)
+                {
+                    for (int i = 0; i < total; i++)
+                    {
+                        bmp.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                    }
+                }
+                else
+                {
+                    for (int i = 0; i < total; i++)
+                    {
+                        bmp.RotateFlip(RotateFlipType.Rotate90FlipNone);
+                    }
+                }
+                bmp.Save(path);
+                bmp.Dispose();
+            }
+            catch (Exception e)
+            {
+            }
+        }
+
+        /// <summary>
+        /// Gets a gray scaled Image instance.
+        /// </summary>
+        /// <param name="original">The original Image instance.</param>
+        /// <param name="path">The path where the original image is stored as a string value.</param>
+        /// <returns>A gray scaled Image instance.</returns>
+        public static Image getgrayscale(Image original, string path)
+        {
+            // Converts the image in place with luminance weights of 0.3, 0.59 and 0.11 for red,
+            // green and blue. It returns the same object it received, and path is not used. The
+            // target is vals.width by vals.height, so an image of a different size is stretched.
+            Graphics g = Graphics.FromImage(original);
+
+            float[][] ptsArray ={
+                    new float[] {0.3f, 0.3f, 0.3f, 0f, 0f},
+                    new float[] {0.59f, 0.59f, 0.59f, 0f, 0f},
+                    new float[] {0.11f, 0.11f, 0.11f, 0f, 0f},
+                    new float[] {0f, 0f, 0f, 1f, 0f},
+                    new float[] {0f, 0f, 0f, 0f, 1f}
+                    };
+
+            System.Drawing.Imaging.ColorMatrix clrMatrix = new System.Drawing.Imaging.ColorMatrix(ptsArray);
+            System.Drawing.Imaging.ImageAttributes imgAttributes = new System.Drawing.Imaging.ImageAttributes();
+            imgAttributes.SetColorMatrix(clrMatrix);
+
+            g.DrawImage(original, new Rectangle(0, 0, vals.width, vals.height), 0, 0, original.Width, original.Height, GraphicsUnit.Pixel, imgAttributes);
+            g.Dispose();
+            return original;
+        }
+
+
+        /// <summary>
+        /// Gets a sepia Image instance.
+        /// </summary>
+        /// <param name="original">The original Image instance.</param>
+        /// <param name="path">The path where the original image is stored as a string value.</param>
+        /// <returns>A gray sepia Image instance.</returns>
+        public static Image getsepia(Image original, string path)
+        {
+            // Applies the standard sepia weights in place and returns the same instance. Each
+            // output channel can go above 1 and is clipped to 255.
+            Graphics g = Graphics.FromImage(original);
+
+            float[][] ptsArray ={
+                    new float[] {0.393f, 0.349f, 0.272f, 0f, 0f},
+                    new float[] {0.769f, 0.686f, 0.534f, 0f, 0f},
+                    new float[] {0.189f, 0.168f, 0.131f, 0f, 0f},
+                    new float[] {0f, 0f, 0f, 1f, 0f},
+                    new float[] {0f, 0f, 0f, 0f, 1f}
+                    };
+
+            System.Drawing.Imaging.ColorMatrix clrMatrix = new System.Drawing.Imaging.ColorMatrix(ptsArray);
+            System.Drawing.Imaging.ImageAttributes imgAttributes = new System.Drawing.Imaging.ImageAttributes();
+            imgAttributes.SetColorMatrix(clrMatrix);
+
+            g.DrawImage(original, new Rectangle(0, 0, vals.width, vals.height), 0, 0, original.Width, original.Height, GraphicsUnit.Pixel, imgAttributes);
+            g.Dispose();
+            return original;
+        }
+
+        /// <summary>
+        /// Gets a invert Image instance.
+        /// </summary>
+        /// <param name="original">The original Image instance.</param>
+        /// <param name="path">The path where the original image is stored as a string value.</param>
+        /// <returns>A invert Image instance.</returns>
+        public static Image getinvert(Image original, string path)
+        {
+            // Multiplying by -1 without an offset row gives negative values that are clamped to 0,
+            // so colour channels come out black rather than inverted. Alpha is left unchanged.
+            Graphics g = Graphics.FromImage(original);
+
+            System.Drawing.Imaging.ColorMatrix clrMatrix = new System.Drawing.Imaging.ColorMatrix();
+            clrMatrix.Matrix00 = clrMatrix.Matrix11 = clrMatrix.Matrix22 = -1.0f;
+
+            System.Drawing.Imaging.ImageAttributes imgAttributes = new System.Drawing.Imaging.ImageAttributes();
+            imgAttributes.SetColorMatrix(clrMatrix);
+
+            g.DrawImage(original, new Rectangle(0, 0, vals.width, vals.height), 0, 0, original.Width, original.Height, GraphicsUnit.Pixel, imgAttributes);
+            g.Dispose();
+            return original;
+        }
+
+
+
+        /// <summary>
+        /// Draws text centred on the saved image with a gradient along mod and returns that image.
+        /// The file stays open until the caller disposes the result, so the caller must not save it
+        /// over path while it is open.
+        /// </summary>
+        public static Image DrawText(String text, Font font, Color start, Color end, LinearGradientMode mod)
+        {
+            string path;
+
+            if (!vals.hovmod)
+            {
+               path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+            }
+            else
+            {
+                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
+            }
+
+            Image img = Image.FromFile(path);
+            Graphics stuff = Graphics.FromImage(img);
+
+            stuff.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+
+            Rectangle myRectangle = new Rectangle(0, 0, img.Width, img.Height);
+            var format = new StringFormat()
+            {
+                Alignment = StringAlignment.Center,
+                LineAlignment = StringAlignment.Center
+            };
+
+            LinearGradientBrush lb = new System.Drawing.Drawing2D.LinearGradientBrush(myRectangle, start, end, mod);
+
+            stuff.DrawString(text, font, lb, myRectangle, format);
+            stuff.Dispose();
+            return img;
+        }
+
+
+
+
+        public static Image DrawReflection(Image _Image, Color _BackgroundColor, int _Reflectivity)
+        {
+            // _Reflectivity is the reflection's height as a fraction of 255 of the image's height.
+            // For example, a 40-pixel image at 128 gives 40 + 20 = 60 rows.
+            int resultingImageHeight = (int)(_Image.Height + _Image.Height * (_Reflectivity / 255f));
+
+            Image mirroredImage = new Bitmap(_Image.Width, resultingImageHeight);
+
+            using (Graphics gr = Graphics.FromImage(mirroredImage))
+            {
+                // fill the background
+                gr.Clear(Color.Transparent);
+
+                // copy the source image
+                gr.DrawImage(_Image, new Point(0, 0));
+
+                gr.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+                // prepare rectangles
+                Rectangle r1 = new Rectangle(0, _Image.Size.Height, _Image.Size.Width, _Image.Size.Height);
+
+                // The reflection copies only the bottom part of the source, with the same height
+                // as r2.
+                int height = _Image.Height * _Reflectivity / 255;
+                Image flip = new Bitmap(_Image.Width, height);
+                using (Graphics gr2 = Graphics.FromImage(flip))
+                {
+                    gr2.DrawImage(
+                        _Image,
+                        new Rectangle(0, 0, flip.Width, flip.Height),
+                        0,
+                        _Image.Height - flip.Height,
+                        flip.Width,
+                        flip.Height,
+                        GraphicsUnit.Pixel
+                        );
+                }
+                // Rotating 180 degrees and flipping on X together amount to a vertical flip, which
+                // gives the mirror image.
+                flip.RotateFlip(RotateFlipType.Rotate180FlipX);
+
+                // create a Rectangle from where the reflection shoul untill.
+                Rectangle r2 = new Rectangle(r1.X, r1.Y, r1.Width, r1.Height * _Reflectivity / 255);
+
+                // copy the mirrored portion of the source to the destination image
+                gr.DrawImage(flip, r2);
+
+                // The fade is drawn over the reflection, going from a mostly clear background at
+                // the top to the solid background colour at the bottom. _Reflectivity must be
+                // within 0..255, or Color.FromArgb throws.
+                LinearGradientBrush brush = new LinearGradientBrush(
+                                                        r2,
+                                                        Color.FromArgb(255 - _Reflectivity, _BackgroundColor),
+                                                        _BackgroundColor,
+                                                        90f
+                                                        );
+                gr.FillRectangle(brush, r2);
+            }
+            return mirroredImage;
+        }
+
+
+
+        /// <summary>
+        /// Writes a white "Shareware" watermark in the centre of the normal image only, never the
+        /// hover file. It saves through path2 so that the file held open by FromFile is not
+        /// overwritten in place.
+        /// </summary>
+        public static void Shareware()
+        {
+
+
+            string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
+            string path2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + 2 + ".png");
+            Image img = Image.FromFile(path);
+            Graphics stuff = Graphics.FromImage(img);
+            Rectangle myRectangle = new Rectangle(0, 0, vals.width, vals.height);
+            var format = new StringFormat()
+            {
+                Alignment = StringAlignment.Center,
+                LineAlignment = StringAlignment.Center
+            };
+            Font f = new Font(FontFamily.GenericSansSerif, 10);
+            SolidBrush br = new SolidBrush(Color.White);
+            stuff.DrawString("Shareware", f, br, myRectangle, format);
+            br.Dispose();
+            f.Dispose();
+            stuff.Dispose();
+            img.Save(path2);
+            img.Dispose();
+
+
+            Image img2 = Image.FromFile(path2);
+            img2.Save(path);
+            img2.Dispose();
+        }
+    }
+}
