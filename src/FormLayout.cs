@@ -804,12 +804,13 @@ namespace BC
         /// <returns>A invert Image instance.</returns>
         public static Image getinvert(Image original, string path)
         {
-            // Multiplying by -1 without an offset row gives negative values that are clamped to 0,
-            // so colour channels come out black rather than inverted. Alpha is left unchanged.
+            // Each colour channel is multiplied by -1 and the offset row adds 1, so x becomes
+            // 1 - x (255 - x in bytes). Alpha is left unchanged.
             Graphics g = Graphics.FromImage(original);
 
             System.Drawing.Imaging.ColorMatrix clrMatrix = new System.Drawing.Imaging.ColorMatrix();
             clrMatrix.Matrix00 = clrMatrix.Matrix11 = clrMatrix.Matrix22 = -1.0f;
+            clrMatrix.Matrix40 = clrMatrix.Matrix41 = clrMatrix.Matrix42 = 1.0f;
 
             System.Drawing.Imaging.ImageAttributes imgAttributes = new System.Drawing.Imaging.ImageAttributes();
             imgAttributes.SetColorMatrix(clrMatrix);

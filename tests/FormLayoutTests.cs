@@ -187,6 +187,16 @@ namespace BC
                     Near(expected[i], bmp.GetPixel(0, 0), 2);
                 }
             }
+            using (var bmp = new Bitmap(3, 1))
+            {
+                bmp.SetPixel(0, 0, Color.Black);
+                bmp.SetPixel(1, 0, Color.White);
+                bmp.SetPixel(2, 0, Color.FromArgb(200, 100, 50));
+                Assert.Same(bmp, FormLayout.getinvert(bmp, null));
+                Near(Color.White, bmp.GetPixel(0, 0), 1);
+                Near(Color.Black, bmp.GetPixel(1, 0), 1);
+                Near(Color.FromArgb(55, 155, 205), bmp.GetPixel(2, 0), 1);
+            }
         }
 
         [Fact]
