@@ -888,6 +888,9 @@ namespace BC
                 Image flip = new Bitmap(_Image.Width, height);
                 using (Graphics gr2 = Graphics.FromImage(flip))
                 {
+                    // Scaling y by -1 and shifting by flip's height draws the copied rows upside
+                    // down, which gives the mirror image.
+                    gr2.Transform = new Matrix(1, 0, 0, -1, 0, flip.Height);
                     gr2.DrawImage(
                         _Image,
                         new Rectangle(0, 0, flip.Width, flip.Height),
@@ -898,10 +901,6 @@ namespace BC
                         GraphicsUnit.Pixel
                         );
                 }
-                // Rotating 180 degrees and flipping on X together amount to a vertical flip, which
-                // gives the mirror image.
-                flip.RotateFlip(RotateFlipType.Rotate180FlipX);
-
                 // create a Rectangle from where the reflection shoul untill.
                 Rectangle r2 = new Rectangle(r1.X, r1.Y, r1.Width, r1.Height * _Reflectivity / 255);
 

@@ -229,6 +229,8 @@ namespace BC
                 {
                     Assert.Equal(new Size(50, 60), img.Size);
                     Near(Color.Blue, img.GetPixel(25, 5));
+                    Color first = img.GetPixel(25, 40);
+                    Assert.True(first.R > 100 && first.B < 30, "the reflection starts with " + first);
                     Near(Color.Black, img.GetPixel(25, 59), 10);
                 }
             }
