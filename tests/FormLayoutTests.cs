@@ -17,7 +17,7 @@ namespace BC
     {
         static readonly string Folder = Path.GetDirectoryName(Application.StartupPath);
 
-        static string File(string name)
+        static string Output(string name)
         {
             return Path.Combine(Folder, name);
         }
@@ -36,7 +36,7 @@ namespace BC
         /// </summary>
         static Bitmap Load(string name)
         {
-            using (var stream = new MemoryStream(System.IO.File.ReadAllBytes(File(name))))
+            using (var stream = new MemoryStream(File.ReadAllBytes(Output(name))))
             {
                 return new Bitmap(stream);
             }
@@ -61,7 +61,7 @@ namespace BC
         {
             foreach (string name in new[] { "bctest.png", "bctest_hov.png", "bctest2.png", "bctest_hov2.png" })
             {
-                System.IO.File.Delete(File(name));
+                File.Delete(Output(name));
             }
         }
 
@@ -276,10 +276,10 @@ namespace BC
         {
             Set("Ellipse", 0, 40);
             FormLayout.getshape(0);
-            Assert.False(System.IO.File.Exists(File("bctest.png")));
+            Assert.False(File.Exists(Output("bctest.png")));
             FormLayout.vistacolor(100, 50, 50, 50);
             FormLayout.getrotated();
-            Assert.False(System.IO.File.Exists(File("bctest.png")));
+            Assert.False(File.Exists(Output("bctest.png")));
         }
     }
 }
