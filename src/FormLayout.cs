@@ -142,6 +142,7 @@ namespace BC
                 g.Dispose();
                 lb.Dispose();
                 bmp.Dispose();
+                sb.Dispose();
             }
             catch (ArgumentException e)
             {
@@ -856,6 +857,8 @@ namespace BC
 
             stuff.DrawString(text, font, lb, myRectangle, format);
             stuff.Dispose();
+            lb.Dispose();
+            format.Dispose();
             return img;
         }
 
@@ -883,8 +886,12 @@ namespace BC
                 Rectangle r1 = new Rectangle(0, _Image.Size.Height, _Image.Size.Width, _Image.Size.Height);
 
                 // The reflection copies only the bottom part of the source, with the same height
-                // as r2.
+                // as r2. With no rows to reflect, the plain copy is returned.
                 int height = _Image.Height * _Reflectivity / 255;
+                if (height == 0)
+                {
+                    return mirroredImage;
+                }
                 Image flip = new Bitmap(_Image.Width, height);
                 using (Graphics gr2 = Graphics.FromImage(flip))
                 {
@@ -906,6 +913,7 @@ namespace BC
 
                 // copy the mirrored portion of the source to the destination image
                 gr.DrawImage(flip, r2);
+                flip.Dispose();
 
                 // The fade is drawn over the reflection, going from a mostly clear background at
                 // the top to the solid background colour at the bottom. _Reflectivity must be
@@ -917,6 +925,7 @@ namespace BC
                                                         90f
                                                         );
                 gr.FillRectangle(brush, r2);
+                brush.Dispose();
             }
             return mirroredImage;
         }

@@ -233,6 +233,11 @@ namespace BC
                     Assert.True(first.R > 100 && first.B < 30, "the reflection starts with " + first);
                     Near(Color.Black, img.GetPixel(25, 59), 10);
                 }
+                using (var img = (Bitmap)FormLayout.DrawReflection(source, Color.Black, 0))
+                {
+                    Assert.Equal(new Size(50, 40), img.Size);
+                    Near(Color.Red, img.GetPixel(25, 39));
+                }
             }
         }
 
