@@ -26,16 +26,13 @@ namespace BC
             // given family, the bold style of the same family is tried instead, and any failure
             // there reaches the caller.
             float emSize = 9;
-            Font tahoma = default(Font);
             try
             {
-                tahoma = new Font(family, emSize, FontStyle.Regular);
-                return tahoma;
+                return new Font(family, emSize, FontStyle.Regular);
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                tahoma = new Font(family, emSize, FontStyle.Bold);
-                return tahoma;
+                return new Font(family, emSize, FontStyle.Bold);
             }
         }
         /// <summary>
@@ -130,7 +127,7 @@ namespace BC
                     // above 32767, and that exception is not caught by the handler below.
                     int rad = Convert.ToInt16(radiuss);
 
-                    GraphicsPath gp1 = getrounded(vals.width, vals.height, Convert.ToInt32(radiuss));
+                    GraphicsPath gp1 = getrounded(vals.width, vals.height, radiuss);
                     g.FillPath(lb, gp1);
                     gp1.Dispose();
 
@@ -144,7 +141,7 @@ namespace BC
                 bmp.Dispose();
                 sb.Dispose();
             }
-            catch (ArgumentException e)
+            catch (ArgumentException)
             {
             }
         }
@@ -180,8 +177,6 @@ namespace BC
             Rectangle myRectangle = new Rectangle(0, 0, vals.width, vals.height);
 
             SolidBrush Brush = new SolidBrush(Color.Transparent);
-            Point p1 = new Point(0, 0);
-            Point p2 = new Point(vals.width, vals.height);
             LinearGradientBrush lb = new System.Drawing.Drawing2D.LinearGradientBrush(myRectangle, start, end, vals.endre);
 
             switch (vals.shape)
@@ -235,10 +230,7 @@ namespace BC
         public static void inoutgradient(Color x, Color y, int radiuss, int intt)
         {
             // Create a bitmap wit specified width and height
-            int cut_value = 0;
-            int minus_val = 0;//selectionvalue
-            // With both offsets at zero, the bitmap has the full button size.
-            Bitmap bmp = new Bitmap(vals.width - minus_val, vals.height - cut_value);
+            Bitmap bmp = new Bitmap(vals.width, vals.height);
             string path = "";
 
             if (!vals.hovmod)
@@ -257,9 +249,9 @@ namespace BC
             Point[] cornerPoints =
                     {
                         new Point (0, 0),
-                        new Point(0, rct.Height - cut_value),
-                        new Point(rct.Width - minus_val, rct.Height - cut_value),
-                        new Point(rct.Width - minus_val, 0),               
+                        new Point(0, rct.Height),
+                        new Point(rct.Width, rct.Height),
+                        new Point(rct.Width, 0),
                     };
             // The gradient path is the full bitmap rectangle, so shapes smaller than it show only
             // the inner part of the gradient.
@@ -269,7 +261,7 @@ namespace BC
             // FocusScales scales the area filled with CenterColor. For example, intt 30 gives 0.3,
             // so a central area at 30% of the width and height is solid y and the blend runs from
             // there to the edge. Values are not clamped, so intt must stay within 0..100.
-            float focus = ((float)intt / (float)100) - 0;
+            float focus = intt / 100f;
             pathBrush.FocusScales = new PointF(focus, focus);
             pathBrush.CenterColor = y;
             // Create graphics object for drawing
@@ -288,7 +280,7 @@ namespace BC
                     break;
                 case "Rounded Corners Rectangle":
                     {
-                        GraphicsPath gp1 = getrounded(vals.width, vals.height, Convert.ToInt32(radiuss));
+                        GraphicsPath gp1 = getrounded(vals.width, vals.height, radiuss);
                         g.FillPath(pathBrush, gp1);
                         gp1.Dispose();
 
@@ -391,10 +383,9 @@ namespace BC
             // The duplicated 0.5 position makes the change between the upper and lower bands
             // abrupt instead of blended.
             cb.Positions = new float[] { 0, 0.5f, 0.5f, 1 };
-            int ebx = 0, eby = 0;
 
             // Zero offsets make Vistasit draw over the full vals.width by vals.height.
-            Image img = Vistasit(radiuss, cb, vistamod, ebx, eby);
+            Image img = Vistasit(radiuss, cb, vistamod, 0, 0);
             img.Save(path);
             img.Dispose();
 
@@ -404,22 +395,12 @@ namespace BC
         /// Builds and returns a bitmap with the shape filled by cb along mod. It draws a black
         /// outline on the edge and a gray inner outline about 2 pixels inside. ebx is subtracted
         /// from the width and eby from the height. The caller owns and must dispose the returned
-        /// image. The path computed here is not used.
+        /// image.
         /// </summary>
         public static Image Vistasit(
            int aa,
             ColorBlend cb, LinearGradientMode mod, int ebx, int eby)
         {
-            string path = "";
-            if (!vals.hovmod)
-            {
-                path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
-            }
-            else
-            {
-                System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
-            }
-
             int cut_value = ebx, minus_val = eby;
             Bitmap bmp = new Bitmap(vals.width - cut_value, vals.height - minus_val);
 
@@ -463,12 +444,9 @@ namespace BC
                     round_rect1.AddLine(2, vals.height - minus_val - aa * 2, 2, aa);
                     round_rect1.AddArc(2, 2, aa * 2 + 2, aa * 2 + 2, 180, 90);
                     round_rect1.CloseFigure();
-                    // execute your drawing using this shape.
-                    PathGradientBrush trans = new PathGradientBrush(round_rect);
                     g.FillPath(lb, round_rect);
                     g.DrawPath(pen, round_rect);
                     g.DrawPath(pen1, round_rect1);
-                    trans.Dispose();
                     round_rect.Dispose();
                     round_rect1.Dispose();
                     break;
@@ -586,8 +564,7 @@ namespace BC
                   System.Drawing.ColorTranslator.FromHtml(three)
                  };
             cb.Positions = new float[] { 0, 1f / s, 1f / s, (s - 1) * 1f / s, (s - 1) * 1f / s, 1 };
-            int ebx = 0, eby = 0;
-            Image img = Vistasit(radiuss, cb, vals.vistamod, ebx, eby);
+            Image img = Vistasit(radiuss, cb, vals.vistamod, 0, 0);
             img.Save(path);
             img.Dispose();
         }
@@ -620,17 +597,10 @@ namespace BC
                     path2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov" + 2 + ".png");
                 }
 
-                int hscrollbar1value = hscrollbar1;
-                float hscrollbar1expvalue = (float)hscrollbar1value / 100;
-
-                int hscrollbar3value = hscrollbar3;
-                float hscrollbar3expvalue = (float)hscrollbar3value / 100;
-
-                int hscrollbar4value = hscrollbar4;
-                float hscrollbar4expvalue = (float)hscrollbar4value / 100;
-
-                int hscrollbar5value = hscrollbar5;
-                float hscrollbar5expvalue = (float)hscrollbar5value / 100;
+                float hscrollbar1expvalue = hscrollbar1 / 100f;
+                float hscrollbar3expvalue = hscrollbar3 / 100f;
+                float hscrollbar4expvalue = hscrollbar4 / 100f;
+                float hscrollbar5expvalue = hscrollbar5 / 100f;
 
 
                 float[][] ptsArray = new float[][] {
@@ -659,7 +629,7 @@ namespace BC
                 img2.Save(path);
                 img2.Dispose();
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
         }
@@ -732,7 +702,7 @@ namespace BC
                 bmp.Save(path);
                 bmp.Dispose();
             }
-            catch (Exception e)
+            catch (Exception)
             {
             }
         }
