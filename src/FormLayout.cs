@@ -40,24 +40,25 @@ namespace BC
         /// </summary>
         /// <param name="width">Width of the Figure.</param>
         /// <param name="height">Height of the Figure.</param>
-        /// <param name="aa">Arc Angle.</param>
+        /// <param name="radius">Corner radius.</param>
         /// <returns>Rounded Corners rectangle GraphicsPath instance.</returns>
-        public static GraphicsPath getrounded(int width, int height, int aa)
+        public static GraphicsPath getrounded(int width, int height, int radius)
         {
             // The outline runs clockwise from the top edge, and each corner arc spans a square of
-            // side aa * 2. The sides end at width - aa * 2 or height - aa * 2 rather than at width
-            // - aa, so the path leaves a straight joining segment up to each arc. For example,
-            // width 100, height 40 and aa 5 give a top line from 5 to 90 and an arc box from x 90
-            // to 100. If aa * 2 is larger than width or height, the arcs overlap.
+            // side radius * 2. The sides end at width - radius * 2 or height - radius * 2 rather
+            // than at width - radius, so the path leaves a straight joining segment up to each arc.
+            // For example, width 100, height 40 and radius 5 give a top line from 5 to 90 and an
+            // arc box from x 90 to 100. If radius * 2 is larger than width or height, the arcs
+            // overlap.
             GraphicsPath g = new GraphicsPath();
-            g.AddLine(aa, 0, width - aa * 2, 0);
-            g.AddArc(width - aa * 2, 0, aa * 2, aa * 2, 270, 90);
-            g.AddLine(width, aa, width, height - aa * 2);
-            g.AddArc(width - aa * 2, height - aa * 2, aa * 2, aa * 2, 0, 90);
-            g.AddLine(width - aa * 2, height, aa, height);
-            g.AddArc(0, height - aa * 2, aa * 2, aa * 2, 90, 90);
-            g.AddLine(0, height - aa * 2, 0, aa);
-            g.AddArc(0, 0, aa * 2, aa * 2, 180, 90);
+            g.AddLine(radius, 0, width - radius * 2, 0);
+            g.AddArc(width - radius * 2, 0, radius * 2, radius * 2, 270, 90);
+            g.AddLine(width, radius, width, height - radius * 2);
+            g.AddArc(width - radius * 2, height - radius * 2, radius * 2, radius * 2, 0, 90);
+            g.AddLine(width - radius * 2, height, radius, height);
+            g.AddArc(0, height - radius * 2, radius * 2, radius * 2, 90, 90);
+            g.AddLine(0, height - radius * 2, 0, radius);
+            g.AddArc(0, 0, radius * 2, radius * 2, 180, 90);
 
             // Closing the figure joins the last arc back to the first line, so FillPath fills one
             // closed region.
@@ -74,7 +75,7 @@ namespace BC
         /// vals.width or vals.height leaves any earlier file in place. Any other exception reaches
         /// the caller.
         /// </summary>
-        public static void getshape(int radiuss)
+        public static void getshape(int radius)
         {
             try
             {
@@ -125,9 +126,9 @@ namespace BC
                 {
                     // rad is computed but never used. Convert.ToInt16 throws an OverflowException
                     // above 32767, and that exception is not caught by the handler below.
-                    int rad = Convert.ToInt16(radiuss);
+                    int rad = Convert.ToInt16(radius);
 
-                    GraphicsPath gp1 = getrounded(vals.width, vals.height, radiuss);
+                    GraphicsPath gp1 = getrounded(vals.width, vals.height, radius);
                     g.FillPath(lb, gp1);
                     gp1.Dispose();
 
@@ -152,7 +153,7 @@ namespace BC
         /// The Rectangle case uses a brush sized one pixel smaller, so its right and bottom edges
         /// stay transparent.
         /// </summary>
-        public static void getgradientbg(Color start, Color end, int radiuss)
+        public static void getgradientbg(Color start, Color end, int radius)
         {
             Bitmap bmp = new Bitmap(vals.width, vals.height);
             string path = "";
@@ -205,7 +206,7 @@ namespace BC
                     {
                         g.FillRectangle(Brush, myRectangle);
 
-                        GraphicsPath gp1 = getrounded(vals.width, vals.height, radiuss);
+                        GraphicsPath gp1 = getrounded(vals.width, vals.height, radius);
                         g.FillPath(lb, gp1);
                         gp1.Dispose();
 
@@ -227,7 +228,7 @@ namespace BC
         /// Draws a radial gradient: the colour x lies on the bitmap's outer rectangle and y at its
         /// centre. intt is a percentage that sets the size of the solid centre area.
         /// </summary>
-        public static void inoutgradient(Color x, Color y, int radiuss, int intt)
+        public static void inoutgradient(Color x, Color y, int radius, int intt)
         {
             // Create a bitmap wit specified width and height
             Bitmap bmp = new Bitmap(vals.width, vals.height);
@@ -280,7 +281,7 @@ namespace BC
                     break;
                 case "Rounded Corners Rectangle":
                     {
-                        GraphicsPath gp1 = getrounded(vals.width, vals.height, radiuss);
+                        GraphicsPath gp1 = getrounded(vals.width, vals.height, radius);
                         g.FillPath(pathBrush, gp1);
                         gp1.Dispose();
 
@@ -298,7 +299,7 @@ namespace BC
         /// Fills the shape with the single colour x. The bitmap is not cleared, so the pixels
         /// outside the shape stay at a new Bitmap's default.
         /// </summary>
-        public static void getsinglecolor(Color x, int radiuss)
+        public static void getsinglecolor(Color x, int radius)
         {
             Bitmap bmp = new Bitmap(vals.width, vals.height);
             string path = "";
@@ -334,7 +335,7 @@ namespace BC
                     break;
                 case "Rounded Corners Rectangle":
                     {
-                        GraphicsPath gp1 = getrounded(vals.width, vals.height, radiuss);
+                        GraphicsPath gp1 = getrounded(vals.width, vals.height, radius);
                         g.FillPath(brush, gp1);
                         gp1.Dispose();
 
@@ -353,7 +354,7 @@ namespace BC
         /// mid colour, and at position 0.5 it jumps to the dark pair, so a hard line splits the
         /// button along vistamod's direction.
         /// </summary>
-        public static void drawVista(int radiuss, LinearGradientMode vistamod)
+        public static void drawVista(int radius, LinearGradientMode vistamod)
         {
 
             // Figure out the path, and if it is the hover mode.
@@ -385,7 +386,7 @@ namespace BC
             cb.Positions = new float[] { 0, 0.5f, 0.5f, 1 };
 
             // Zero offsets make Vistasit draw over the full vals.width by vals.height.
-            Image img = Vistasit(radiuss, cb, vistamod, 0, 0);
+            Image img = Vistasit(radius, cb, vistamod, 0, 0);
             img.Save(path);
             img.Dispose();
 
@@ -398,7 +399,7 @@ namespace BC
         /// image.
         /// </summary>
         public static Image Vistasit(
-           int aa,
+           int radius,
             ColorBlend cb, LinearGradientMode mod, int ebx, int eby)
         {
             int cut_value = ebx, minus_val = eby;
@@ -430,19 +431,19 @@ namespace BC
             switch (vals.shape)
             {
                 case "Rounded Corners Rectangle":
-                    GraphicsPath round_rect = getrounded(vals.width - cut_value, vals.height - minus_val, aa);
+                    GraphicsPath round_rect = getrounded(vals.width - cut_value, vals.height - minus_val, radius);
                     GraphicsPath round_rect1 = new GraphicsPath();
                     // The inner highlight follows the outer rounded path inset by 2 pixels.
-                    // Several of its arc boxes are 2 pixels taller or wider than aa * 2, so the
+                    // Several of its arc boxes are 2 pixels taller or wider than radius * 2, so the
                     // inset is not uniform.
-                    round_rect1.AddLine(aa, 2, vals.width - cut_value - aa * 2, 2);
-                    round_rect1.AddArc(vals.width - cut_value - aa * 2 - 2, 2, aa * 2, aa * 2 + 2, 270, 90);
-                    round_rect1.AddLine(vals.width - cut_value - 2, aa, vals.width - cut_value - 2, vals.height - minus_val - aa * 2);
-                    round_rect1.AddArc(vals.width - cut_value - aa * 2 - 2, vals.height - minus_val - aa * 2, aa * 2, aa * 2 - 2, 0, 90);
-                    round_rect1.AddLine(vals.width - cut_value - aa * 2, vals.height - minus_val - 2, aa, vals.height - minus_val - 2);
-                    round_rect1.AddArc(2, vals.height - minus_val - aa * 2, aa * 2, aa * 2 - 2, 90, 90);
-                    round_rect1.AddLine(2, vals.height - minus_val - aa * 2, 2, aa);
-                    round_rect1.AddArc(2, 2, aa * 2 + 2, aa * 2 + 2, 180, 90);
+                    round_rect1.AddLine(radius, 2, vals.width - cut_value - radius * 2, 2);
+                    round_rect1.AddArc(vals.width - cut_value - radius * 2 - 2, 2, radius * 2, radius * 2 + 2, 270, 90);
+                    round_rect1.AddLine(vals.width - cut_value - 2, radius, vals.width - cut_value - 2, vals.height - minus_val - radius * 2);
+                    round_rect1.AddArc(vals.width - cut_value - radius * 2 - 2, vals.height - minus_val - radius * 2, radius * 2, radius * 2 - 2, 0, 90);
+                    round_rect1.AddLine(vals.width - cut_value - radius * 2, vals.height - minus_val - 2, radius, vals.height - minus_val - 2);
+                    round_rect1.AddArc(2, vals.height - minus_val - radius * 2, radius * 2, radius * 2 - 2, 90, 90);
+                    round_rect1.AddLine(2, vals.height - minus_val - radius * 2, 2, radius);
+                    round_rect1.AddArc(2, 2, radius * 2 + 2, radius * 2 + 2, 180, 90);
                     round_rect1.CloseFigure();
                     g.FillPath(lb, round_rect);
                     g.DrawPath(pen, round_rect);
@@ -535,7 +536,7 @@ namespace BC
         /// become infinite or NaN, and at 1 the positions fall out of order. For example, s 4 gives
         /// positions 0, 0.25, 0.25, 0.75, 0.75, 1.
         /// </summary>
-        public static void hamburgerss(int hscrollbar7, int radiuss)
+        public static void hamburgerss(int hscrollbar7, int radius)
         {
             string path = "";
             if (!vals.hovmod)
@@ -564,7 +565,7 @@ namespace BC
                   System.Drawing.ColorTranslator.FromHtml(three)
                  };
             cb.Positions = new float[] { 0, 1f / s, 1f / s, (s - 1) * 1f / s, (s - 1) * 1f / s, 1 };
-            Image img = Vistasit(radiuss, cb, vals.vistamod, 0, 0);
+            Image img = Vistasit(radius, cb, vals.vistamod, 0, 0);
             img.Save(path);
             img.Dispose();
         }
