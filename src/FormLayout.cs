@@ -394,16 +394,15 @@ namespace BC
 
         /// <summary>
         /// Builds and returns a bitmap with the shape filled by cb along mod. It draws a black
-        /// outline on the edge and a gray inner outline about 2 pixels inside. ebx is subtracted
-        /// from the width and eby from the height. The caller owns and must dispose the returned
-        /// image.
+        /// outline on the edge and a gray inner outline about 2 pixels inside. widthCut is
+        /// subtracted from the width and heightCut from the height. The caller owns and must
+        /// dispose the returned image.
         /// </summary>
         public static Image Vistasit(
            int radius,
-            ColorBlend cb, LinearGradientMode mod, int ebx, int eby)
+            ColorBlend cb, LinearGradientMode mod, int widthCut, int heightCut)
         {
-            int cut_value = ebx, minus_val = eby;
-            Bitmap bmp = new Bitmap(vals.width - cut_value, vals.height - minus_val);
+            Bitmap bmp = new Bitmap(vals.width - widthCut, vals.height - heightCut);
 
             SolidBrush solidBrush = new SolidBrush(Color.Transparent);
             SolidBrush solidBrush1 = new SolidBrush(Color.Black);
@@ -421,7 +420,7 @@ namespace BC
             g.SmoothingMode = SmoothingMode.HighQuality;
 
 
-            Rectangle myRectangle = new Rectangle(0, 0, vals.width - cut_value, vals.height - minus_val);
+            Rectangle myRectangle = new Rectangle(0, 0, vals.width - widthCut, vals.height - heightCut);
             LinearGradientBrush lb = new System.Drawing.Drawing2D.LinearGradientBrush(myRectangle, ColorTranslator.FromHtml(one), Color.Transparent, mod);
             // InterpolationColors replaces the two colours given to the constructor, so only cb
             // decides the gradient. cb.Positions must start at 0, end at 1 and match the length of
@@ -431,18 +430,18 @@ namespace BC
             switch (vals.shape)
             {
                 case "Rounded Corners Rectangle":
-                    GraphicsPath round_rect = getrounded(vals.width - cut_value, vals.height - minus_val, radius);
+                    GraphicsPath round_rect = getrounded(vals.width - widthCut, vals.height - heightCut, radius);
                     GraphicsPath round_rect1 = new GraphicsPath();
                     // The inner highlight follows the outer rounded path inset by 2 pixels.
                     // Several of its arc boxes are 2 pixels taller or wider than radius * 2, so the
                     // inset is not uniform.
-                    round_rect1.AddLine(radius, 2, vals.width - cut_value - radius * 2, 2);
-                    round_rect1.AddArc(vals.width - cut_value - radius * 2 - 2, 2, radius * 2, radius * 2 + 2, 270, 90);
-                    round_rect1.AddLine(vals.width - cut_value - 2, radius, vals.width - cut_value - 2, vals.height - minus_val - radius * 2);
-                    round_rect1.AddArc(vals.width - cut_value - radius * 2 - 2, vals.height - minus_val - radius * 2, radius * 2, radius * 2 - 2, 0, 90);
-                    round_rect1.AddLine(vals.width - cut_value - radius * 2, vals.height - minus_val - 2, radius, vals.height - minus_val - 2);
-                    round_rect1.AddArc(2, vals.height - minus_val - radius * 2, radius * 2, radius * 2 - 2, 90, 90);
-                    round_rect1.AddLine(2, vals.height - minus_val - radius * 2, 2, radius);
+                    round_rect1.AddLine(radius, 2, vals.width - widthCut - radius * 2, 2);
+                    round_rect1.AddArc(vals.width - widthCut - radius * 2 - 2, 2, radius * 2, radius * 2 + 2, 270, 90);
+                    round_rect1.AddLine(vals.width - widthCut - 2, radius, vals.width - widthCut - 2, vals.height - heightCut - radius * 2);
+                    round_rect1.AddArc(vals.width - widthCut - radius * 2 - 2, vals.height - heightCut - radius * 2, radius * 2, radius * 2 - 2, 0, 90);
+                    round_rect1.AddLine(vals.width - widthCut - radius * 2, vals.height - heightCut - 2, radius, vals.height - heightCut - 2);
+                    round_rect1.AddArc(2, vals.height - heightCut - radius * 2, radius * 2, radius * 2 - 2, 90, 90);
+                    round_rect1.AddLine(2, vals.height - heightCut - radius * 2, 2, radius);
                     round_rect1.AddArc(2, 2, radius * 2 + 2, radius * 2 + 2, 180, 90);
                     round_rect1.CloseFigure();
                     g.FillPath(lb, round_rect);
@@ -461,13 +460,13 @@ namespace BC
                     g.DrawEllipse(pen,
                                     0,
                                     0,
-                                    vals.width - cut_value - 1,
-                                    vals.height - minus_val - 1);
+                                    vals.width - widthCut - 1,
+                                    vals.height - heightCut - 1);
                     g.DrawEllipse(pen1,
                                     2,
                                     2,
-                                    vals.width - cut_value - 4,
-                                    vals.height - minus_val - 4);
+                                    vals.width - widthCut - 4,
+                                    vals.height - heightCut - 4);
                     break;
                 case "Rectangle":
                     g.FillRectangle(lb,
@@ -477,14 +476,14 @@ namespace BC
                     g.DrawRectangle(pen,
                                     0,
                                     0,
-                                    vals.width - cut_value,
-                                    vals.height - minus_val);
+                                    vals.width - widthCut,
+                                    vals.height - heightCut);
 
                     g.DrawRectangle(pen1,
                                     2,
                                     2,
-                                    vals.width - cut_value - 4,
-                                    vals.height - minus_val - 4);
+                                    vals.width - widthCut - 4,
+                                    vals.height - heightCut - 4);
                     break;
                 case "Triangle":
                     g.FillPolygon(lb,
@@ -493,19 +492,19 @@ namespace BC
                                         0), 
                                         new Point(
                                         0,
-                                        vals.height - minus_val), 
+                                        vals.height - heightCut), 
                                         new Point(
-                                        vals.width - cut_value,
-                                        (vals.height - minus_val) / 2) 
+                                        vals.width - widthCut,
+                                        (vals.height - heightCut) / 2) 
                                         }
                                     );
                     g.DrawPolygon(pen, new Point[] { new Point(
                                      0,
                                       0), new Point(
                                        0,
-                                         vals.height - minus_val), new Point(
-                                         vals.width - cut_value,
-                                           (vals.height - minus_val) / 2) });
+                                         vals.height - heightCut), new Point(
+                                         vals.width - widthCut,
+                                           (vals.height - heightCut) / 2) });
 
                     // The inner triangle is inset by eye: 2 pixels on the left edge and 4 pixels
                     // at the top, bottom and tip.
@@ -514,9 +513,9 @@ namespace BC
                                                 2,
                                                 4), new Point(
                                                 2,
-                                                vals.height - minus_val - 4), new Point(
-                                               vals.width - cut_value - 4,
-                                               (vals.height - minus_val) / 2) });
+                                                vals.height - heightCut - 4), new Point(
+                                               vals.width - widthCut - 4,
+                                               (vals.height - heightCut) / 2) });
                     break;
             }
             g.Dispose();
