@@ -404,11 +404,11 @@ namespace BC
         {
             Bitmap bmp = new Bitmap(vals.width - widthCut, vals.height - heightCut);
 
-            SolidBrush solidBrush = new SolidBrush(Color.Transparent);
-            SolidBrush solidBrush1 = new SolidBrush(Color.Black);
-            SolidBrush solidBrush1_ = new SolidBrush(ColorTranslator.FromHtml("Gray"));
-            Pen pen = new Pen(solidBrush1);
-            Pen pen1 = new Pen(solidBrush1_);
+            SolidBrush clearBrush = new SolidBrush(Color.Transparent);
+            SolidBrush blackBrush = new SolidBrush(Color.Black);
+            SolidBrush grayBrush = new SolidBrush(ColorTranslator.FromHtml("Gray"));
+            Pen outerPen = new Pen(blackBrush);
+            Pen innerPen = new Pen(grayBrush);
 
             Rectangle bmp_rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
 
@@ -416,7 +416,7 @@ namespace BC
             Graphics g = Graphics.FromImage(bmp);
             // The transparent fill is drawn before SmoothingMode is set. This makes no difference
             // for an axis-aligned full-bitmap rectangle.
-            g.FillRectangle(solidBrush, bmp_rect);
+            g.FillRectangle(clearBrush, bmp_rect);
             g.SmoothingMode = SmoothingMode.HighQuality;
 
 
@@ -431,24 +431,24 @@ namespace BC
             {
                 case "Rounded Corners Rectangle":
                     GraphicsPath round_rect = getrounded(vals.width - widthCut, vals.height - heightCut, radius);
-                    GraphicsPath round_rect1 = new GraphicsPath();
+                    GraphicsPath inner_round_rect = new GraphicsPath();
                     // The inner highlight follows the outer rounded path inset by 2 pixels.
                     // Several of its arc boxes are 2 pixels taller or wider than radius * 2, so the
                     // inset is not uniform.
-                    round_rect1.AddLine(radius, 2, vals.width - widthCut - radius * 2, 2);
-                    round_rect1.AddArc(vals.width - widthCut - radius * 2 - 2, 2, radius * 2, radius * 2 + 2, 270, 90);
-                    round_rect1.AddLine(vals.width - widthCut - 2, radius, vals.width - widthCut - 2, vals.height - heightCut - radius * 2);
-                    round_rect1.AddArc(vals.width - widthCut - radius * 2 - 2, vals.height - heightCut - radius * 2, radius * 2, radius * 2 - 2, 0, 90);
-                    round_rect1.AddLine(vals.width - widthCut - radius * 2, vals.height - heightCut - 2, radius, vals.height - heightCut - 2);
-                    round_rect1.AddArc(2, vals.height - heightCut - radius * 2, radius * 2, radius * 2 - 2, 90, 90);
-                    round_rect1.AddLine(2, vals.height - heightCut - radius * 2, 2, radius);
-                    round_rect1.AddArc(2, 2, radius * 2 + 2, radius * 2 + 2, 180, 90);
-                    round_rect1.CloseFigure();
+                    inner_round_rect.AddLine(radius, 2, vals.width - widthCut - radius * 2, 2);
+                    inner_round_rect.AddArc(vals.width - widthCut - radius * 2 - 2, 2, radius * 2, radius * 2 + 2, 270, 90);
+                    inner_round_rect.AddLine(vals.width - widthCut - 2, radius, vals.width - widthCut - 2, vals.height - heightCut - radius * 2);
+                    inner_round_rect.AddArc(vals.width - widthCut - radius * 2 - 2, vals.height - heightCut - radius * 2, radius * 2, radius * 2 - 2, 0, 90);
+                    inner_round_rect.AddLine(vals.width - widthCut - radius * 2, vals.height - heightCut - 2, radius, vals.height - heightCut - 2);
+                    inner_round_rect.AddArc(2, vals.height - heightCut - radius * 2, radius * 2, radius * 2 - 2, 90, 90);
+                    inner_round_rect.AddLine(2, vals.height - heightCut - radius * 2, 2, radius);
+                    inner_round_rect.AddArc(2, 2, radius * 2 + 2, radius * 2 + 2, 180, 90);
+                    inner_round_rect.CloseFigure();
                     g.FillPath(lb, round_rect);
-                    g.DrawPath(pen, round_rect);
-                    g.DrawPath(pen1, round_rect1);
+                    g.DrawPath(outerPen, round_rect);
+                    g.DrawPath(innerPen, inner_round_rect);
                     round_rect.Dispose();
-                    round_rect1.Dispose();
+                    inner_round_rect.Dispose();
                     break;
                 case "Ellipse":
                     // Shrinking the box by one pixel keeps the ellipse's right and bottom edges
@@ -457,12 +457,12 @@ namespace BC
                     myRectangle.Width -= 1;
                     g.FillEllipse(lb,
                                     myRectangle);
-                    g.DrawEllipse(pen,
+                    g.DrawEllipse(outerPen,
                                     0,
                                     0,
                                     vals.width - widthCut - 1,
                                     vals.height - heightCut - 1);
-                    g.DrawEllipse(pen1,
+                    g.DrawEllipse(innerPen,
                                     2,
                                     2,
                                     vals.width - widthCut - 4,
@@ -473,13 +473,13 @@ namespace BC
                                     myRectangle);
                     // This outline's right and bottom edges fall at width and height, one pixel
                     // past the bitmap, so those two sides are clipped.
-                    g.DrawRectangle(pen,
+                    g.DrawRectangle(outerPen,
                                     0,
                                     0,
                                     vals.width - widthCut,
                                     vals.height - heightCut);
 
-                    g.DrawRectangle(pen1,
+                    g.DrawRectangle(innerPen,
                                     2,
                                     2,
                                     vals.width - widthCut - 4,
@@ -498,7 +498,7 @@ namespace BC
                                         (vals.height - heightCut) / 2) 
                                         }
                                     );
-                    g.DrawPolygon(pen, new Point[] { new Point(
+                    g.DrawPolygon(outerPen, new Point[] { new Point(
                                      0,
                                       0), new Point(
                                        0,
@@ -508,7 +508,7 @@ namespace BC
 
                     // The inner triangle is inset by eye: 2 pixels on the left edge and 4 pixels
                     // at the top, bottom and tip.
-                    g.DrawPolygon(pen1,
+                    g.DrawPolygon(innerPen,
                                     new Point[] { new Point(
                                                 2,
                                                 4), new Point(
@@ -520,11 +520,11 @@ namespace BC
             }
             g.Dispose();
             lb.Dispose();
-            pen.Dispose();
-            pen1.Dispose();
-            solidBrush1.Dispose();
-            solidBrush1_.Dispose();
-            solidBrush.Dispose();
+            outerPen.Dispose();
+            innerPen.Dispose();
+            blackBrush.Dispose();
+            grayBrush.Dispose();
+            clearBrush.Dispose();
 
             return bmp;
         }
