@@ -368,18 +368,18 @@ namespace BC
                 path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
             }
 
-            string one = "#b8b9bb";
-            string two = "#4c5054";
-            string three = "#04090f";
-            string four = "#04090e";
+            string light = "#b8b9bb";
+            string mid = "#4c5054";
+            string dark = "#04090f";
+            string darker = "#04090e";
 
 
             ColorBlend cb = new ColorBlend(4);
             cb.Colors = new Color[]
-                 {System.Drawing.ColorTranslator.FromHtml(one),
-                  System.Drawing.ColorTranslator.FromHtml(two),
-                  System.Drawing.ColorTranslator.FromHtml(three),
-                  System.Drawing.ColorTranslator.FromHtml(four)
+                 {System.Drawing.ColorTranslator.FromHtml(light),
+                  System.Drawing.ColorTranslator.FromHtml(mid),
+                  System.Drawing.ColorTranslator.FromHtml(dark),
+                  System.Drawing.ColorTranslator.FromHtml(darker)
                  };
             // The duplicated 0.5 position makes the change between the upper and lower bands
             // abrupt instead of blended.
@@ -412,7 +412,7 @@ namespace BC
 
             Rectangle bmp_rect = new Rectangle(0, 0, bmp.Width, bmp.Height);
 
-            string one = "#b8b9bb";
+            string light = "#b8b9bb";
             Graphics g = Graphics.FromImage(bmp);
             // The transparent fill is drawn before SmoothingMode is set. This makes no difference
             // for an axis-aligned full-bitmap rectangle.
@@ -421,7 +421,7 @@ namespace BC
 
 
             Rectangle myRectangle = new Rectangle(0, 0, vals.width - widthCut, vals.height - heightCut);
-            LinearGradientBrush lb = new System.Drawing.Drawing2D.LinearGradientBrush(myRectangle, ColorTranslator.FromHtml(one), Color.Transparent, mod);
+            LinearGradientBrush lb = new System.Drawing.Drawing2D.LinearGradientBrush(myRectangle, ColorTranslator.FromHtml(light), Color.Transparent, mod);
             // InterpolationColors replaces the two colours given to the constructor, so only cb
             // decides the gradient. cb.Positions must start at 0, end at 1 and match the length of
             // cb.Colors.
@@ -547,21 +547,21 @@ namespace BC
                 path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov.png");
             }
 
-            string one = "#b8b9bb";
-            string two = "#4c5054";
-            string three = "#04090f";
-            string four = "#04090e";
+            string light = "#b8b9bb";
+            string mid = "#4c5054";
+            string dark = "#04090f";
+            string darker = "#04090e";
             // ColorBlend(4) is created with four slots, but the Colors and Positions assignments
             // below replace them with six-element arrays.
             ColorBlend cb = new ColorBlend(4);
             int s = hscrollbar7;//local
             cb.Colors = new Color[]
-                 {System.Drawing.ColorTranslator.FromHtml(three),
-                  System.Drawing.ColorTranslator.FromHtml(four),
-                  System.Drawing.ColorTranslator.FromHtml(one),
-                  System.Drawing.ColorTranslator.FromHtml(two),
-                  System.Drawing.ColorTranslator.FromHtml(four),
-                  System.Drawing.ColorTranslator.FromHtml(three)
+                 {System.Drawing.ColorTranslator.FromHtml(dark),
+                  System.Drawing.ColorTranslator.FromHtml(darker),
+                  System.Drawing.ColorTranslator.FromHtml(light),
+                  System.Drawing.ColorTranslator.FromHtml(mid),
+                  System.Drawing.ColorTranslator.FromHtml(darker),
+                  System.Drawing.ColorTranslator.FromHtml(dark)
                  };
             cb.Positions = new float[] { 0, 1f / s, 1f / s, (s - 1) * 1f / s, (s - 1) * 1f / s, 1 };
             Image img = Vistasit(radius, cb, vals.vistamod, 0, 0);
