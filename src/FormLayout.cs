@@ -531,11 +531,11 @@ namespace BC
 
         /// <summary>
         /// Draws a symmetric band gradient: dark edges of thickness 1/s on both sides and the
-        /// light-to-mid blend between them. hscrollbar7 must be at least 2. At 0 the positions
+        /// light-to-mid blend between them. s must be at least 2. At 0 the positions
         /// become infinite or NaN, and at 1 the positions fall out of order. For example, s 4 gives
         /// positions 0, 0.25, 0.25, 0.75, 0.75, 1.
         /// </summary>
-        public static void hamburgerss(int hscrollbar7, int radius)
+        public static void hamburgerss(int s, int radius)
         {
             string path = "";
             if (!vals.hovmod)
@@ -554,7 +554,6 @@ namespace BC
             // ColorBlend(4) is created with four slots, but the Colors and Positions assignments
             // below replace them with six-element arrays.
             ColorBlend cb = new ColorBlend(4);
-            int s = hscrollbar7;//local
             cb.Colors = new Color[]
                  {System.Drawing.ColorTranslator.FromHtml(dark),
                   System.Drawing.ColorTranslator.FromHtml(darker),
@@ -571,14 +570,14 @@ namespace BC
 
 
         /// <summary>
-        /// Applies a colour matrix to the saved image. hscrollbar3, 4 and 5 are percentages that
-        /// become the red, green and blue outputs, and hscrollbar1 becomes the alpha output. Every
+        /// Applies a colour matrix to the saved image. red, green and blue are percentages that
+        /// become the red, green and blue outputs, and alpha becomes the alpha output. Every
         /// output channel receives the same factor from each of red, green, blue and alpha, so the
         /// result depends on the sum of the source channels. For example, 50 gives 0.5. Any failure
         /// is swallowed and the file stays as it was.
         /// </summary>
-        public static void vistacolor(int hscrollbar1,
-            int hscrollbar3, int hscrollbar4, int hscrollbar5)
+        public static void vistacolor(int alpha,
+            int red, int green, int blue)
         {
             try
             {
@@ -597,18 +596,18 @@ namespace BC
                     path2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + "_" + "hov" + 2 + ".png");
                 }
 
-                float hscrollbar1expvalue = hscrollbar1 / 100f;
-                float hscrollbar3expvalue = hscrollbar3 / 100f;
-                float hscrollbar4expvalue = hscrollbar4 / 100f;
-                float hscrollbar5expvalue = hscrollbar5 / 100f;
+                float alphaScale = alpha / 100f;
+                float redScale = red / 100f;
+                float greenScale = green / 100f;
+                float blueScale = blue / 100f;
 
 
                 float[][] ptsArray = new float[][] {
-                    new float[] {0f                   , 0f                      , 0f                        , hscrollbar1expvalue       , 0f},
-                    new float[] {hscrollbar3expvalue  , hscrollbar4expvalue     , hscrollbar5expvalue       , hscrollbar1expvalue       , 0f},
-                    new float[] {hscrollbar3expvalue  , hscrollbar4expvalue     , hscrollbar5expvalue       , hscrollbar1expvalue       , 0f},
-                    new float[] {hscrollbar3expvalue  , hscrollbar4expvalue     , hscrollbar5expvalue       , hscrollbar1expvalue       , 0f},
-                    new float[] {0f                   , 0f                      , 0f                        , 0f                        , 0f}
+                    new float[] {0f        , 0f          , 0f         , alphaScale , 0f},
+                    new float[] {redScale  , greenScale  , blueScale  , alphaScale , 0f},
+                    new float[] {redScale  , greenScale  , blueScale  , alphaScale , 0f},
+                    new float[] {redScale  , greenScale  , blueScale  , alphaScale , 0f},
+                    new float[] {0f        , 0f          , 0f         , 0f         , 0f}
                     };
                 System.Drawing.Imaging.ColorMatrix clrMatrix = new System.Drawing.Imaging.ColorMatrix(ptsArray);
                 System.Drawing.Imaging.ImageAttributes imgAttributes = new System.Drawing.Imaging.ImageAttributes();
