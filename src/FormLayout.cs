@@ -177,7 +177,7 @@ namespace BC
 
             Rectangle myRectangle = new Rectangle(0, 0, vals.width, vals.height);
 
-            SolidBrush Brush = new SolidBrush(Color.Transparent);
+            SolidBrush clearBrush = new SolidBrush(Color.Transparent);
             LinearGradientBrush lb = new System.Drawing.Drawing2D.LinearGradientBrush(myRectangle, start, end, vals.endre);
 
             switch (vals.shape)
@@ -185,9 +185,9 @@ namespace BC
                 case "Ellipse":
                     // The transparent fill is needed only for shapes that do not cover the whole
                     // bitmap. The Rectangle case skips it.
-                    g.FillRectangle(Brush, myRectangle);
+                    g.FillRectangle(clearBrush, myRectangle);
                     g.FillEllipse(lb, myRectangle);
-                    Brush.Dispose();
+                    clearBrush.Dispose();
                     lb.Dispose();
                     break;
                 case "Rectangle":
@@ -195,16 +195,16 @@ namespace BC
                     break;
                 case "Triangle":
                     {
-                        g.FillRectangle(Brush, myRectangle);
+                        g.FillRectangle(clearBrush, myRectangle);
                         g.FillPolygon(lb, new Point[] { new Point(0, 0), new Point(0, vals.height), new Point(vals.width, vals.height / 2) });
 
-                        Brush.Dispose();
+                        clearBrush.Dispose();
                         lb.Dispose();
                         break;
                     }
                 case "Rounded Corners Rectangle":
                     {
-                        g.FillRectangle(Brush, myRectangle);
+                        g.FillRectangle(clearBrush, myRectangle);
 
                         GraphicsPath gp1 = getrounded(vals.width, vals.height, radius);
                         g.FillPath(lb, gp1);
@@ -220,15 +220,15 @@ namespace BC
             bmp.Dispose();
             brush.Dispose();
             lb.Dispose();
-            Brush.Dispose();
+            clearBrush.Dispose();
         }
 
 
         /// <summary>
-        /// Draws a radial gradient: the colour x lies on the bitmap's outer rectangle and y at its
-        /// centre. intt is a percentage that sets the size of the solid centre area.
+        /// Draws a radial gradient: the edge colour lies on the bitmap's outer rectangle and the
+        /// centre colour at its centre. percent sets the size of the solid centre area.
         /// </summary>
-        public static void inoutgradient(Color x, Color y, int radius, int intt)
+        public static void inoutgradient(Color edge, Color centre, int radius, int percent)
         {
             // Create a bitmap wit specified width and height
             Bitmap bmp = new Bitmap(vals.width, vals.height);
@@ -258,13 +258,14 @@ namespace BC
             // the inner part of the gradient.
             PathGradientBrush pathBrush = new PathGradientBrush(cornerPoints);
             // A single surround colour is applied to every boundary point.
-            pathBrush.SurroundColors = new Color[] { x };
-            // FocusScales scales the area filled with CenterColor. For example, intt 30 gives 0.3,
-            // so a central area at 30% of the width and height is solid y and the blend runs from
-            // there to the edge. Values are not clamped, so intt must stay within 0..100.
-            float focus = intt / 100f;
+            pathBrush.SurroundColors = new Color[] { edge };
+            // FocusScales scales the area filled with CenterColor. For example, percent 30 gives
+            // 0.3, so a central area at 30% of the width and height is solid centre and the blend
+            // runs from there to the edge. Values are not clamped, so percent must stay within
+            // 0..100.
+            float focus = percent / 100f;
             pathBrush.FocusScales = new PointF(focus, focus);
-            pathBrush.CenterColor = y;
+            pathBrush.CenterColor = centre;
             // Create graphics object for drawing
             Graphics g = Graphics.FromImage(bmp);
 
@@ -296,10 +297,10 @@ namespace BC
 
 
         /// <summary>
-        /// Fills the shape with the single colour x. The bitmap is not cleared, so the pixels
+        /// Fills the shape with the single colour given. The bitmap is not cleared, so the pixels
         /// outside the shape stay at a new Bitmap's default.
         /// </summary>
-        public static void getsinglecolor(Color x, int radius)
+        public static void getsinglecolor(Color color, int radius)
         {
             Bitmap bmp = new Bitmap(vals.width, vals.height);
             string path = "";
@@ -318,7 +319,7 @@ namespace BC
             // and row unfilled.
             Rectangle rectangle = new Rectangle(0, 0, vals.width - 1, vals.height - 1);
 
-            SolidBrush brush = new SolidBrush(x);
+            SolidBrush brush = new SolidBrush(color);
 
             Graphics g = Graphics.FromImage(bmp);
 
@@ -811,9 +812,9 @@ namespace BC
             }
 
             Image img = Image.FromFile(path);
-            Graphics stuff = Graphics.FromImage(img);
+            Graphics g = Graphics.FromImage(img);
 
-            stuff.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
+            g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             Rectangle myRectangle = new Rectangle(0, 0, img.Width, img.Height);
             var format = new StringFormat()
@@ -824,8 +825,8 @@ namespace BC
 
             LinearGradientBrush lb = new System.Drawing.Drawing2D.LinearGradientBrush(myRectangle, start, end, mod);
 
-            stuff.DrawString(text, font, lb, myRectangle, format);
-            stuff.Dispose();
+            g.DrawString(text, font, lb, myRectangle, format);
+            g.Dispose();
             lb.Dispose();
             format.Dispose();
             return img;
@@ -913,7 +914,7 @@ namespace BC
             string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + ".png");
             string path2 = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(Application.StartupPath), vals.buttonName + 2 + ".png");
             Image img = Image.FromFile(path);
-            Graphics stuff = Graphics.FromImage(img);
+            Graphics g = Graphics.FromImage(img);
             Rectangle myRectangle = new Rectangle(0, 0, vals.width, vals.height);
             var format = new StringFormat()
             {
@@ -922,10 +923,10 @@ namespace BC
             };
             Font f = new Font(FontFamily.GenericSansSerif, 10);
             SolidBrush br = new SolidBrush(Color.White);
-            stuff.DrawString("Shareware", f, br, myRectangle, format);
+            g.DrawString("Shareware", f, br, myRectangle, format);
             br.Dispose();
             f.Dispose();
-            stuff.Dispose();
+            g.Dispose();
             img.Save(path2);
             img.Dispose();
 
