@@ -668,8 +668,8 @@ namespace BC
                     left = false;
                 }
                 Image img = Image.FromFile(path);
-                int widthre = vals.width;
-                int heightre = vals.height;
+                int scaledWidth = vals.width;
+                int scaledHeight = vals.height;
 
                 // An odd number of quarter turns swaps the width and height. Before rotating, the
                 // image is rescaled to those swapped sizes so that it comes out at vals.width by
@@ -677,11 +677,11 @@ namespace BC
                 // and then rotated back to 100 x 40.
                 if (total % 2 != 0)
                 {
-                    widthre = vals.height;
-                    heightre = vals.width;
+                    scaledWidth = vals.height;
+                    scaledHeight = vals.width;
                 }
 
-                Bitmap bmp = new Bitmap(img, widthre, heightre);
+                Bitmap bmp = new Bitmap(img, scaledWidth, scaledHeight);
                 // The source is disposed before saving, which releases the file lock so the result
                 // can overwrite path directly.
                 img.Dispose();
@@ -835,13 +835,13 @@ namespace BC
 
 
 
-        public static Image DrawReflection(Image _Image, Color _BackgroundColor, int _Reflectivity)
+        public static Image DrawReflection(Image image, Color backgroundColor, int reflectivity)
         {
-            // _Reflectivity is the reflection's height as a fraction of 255 of the image's height.
+            // reflectivity is the reflection's height as a fraction of 255 of the image's height.
             // For example, a 40-pixel image at 128 gives 40 + 20 = 60 rows.
-            int resultingImageHeight = (int)(_Image.Height + _Image.Height * (_Reflectivity / 255f));
+            int resultingImageHeight = (int)(image.Height + image.Height * (reflectivity / 255f));
 
-            Image mirroredImage = new Bitmap(_Image.Width, resultingImageHeight);
+            Image mirroredImage = new Bitmap(image.Width, resultingImageHeight);
 
             using (Graphics gr = Graphics.FromImage(mirroredImage))
             {
@@ -849,49 +849,49 @@ namespace BC
                 gr.Clear(Color.Transparent);
 
                 // copy the source image
-                gr.DrawImage(_Image, new Point(0, 0));
+                gr.DrawImage(image, new Point(0, 0));
 
                 gr.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 // prepare rectangles
-                Rectangle r1 = new Rectangle(0, _Image.Size.Height, _Image.Size.Width, _Image.Size.Height);
+                Rectangle r1 = new Rectangle(0, image.Size.Height, image.Size.Width, image.Size.Height);
 
                 // The reflection copies only the bottom part of the source, with the same height
                 // as r2. With no rows to reflect, the plain copy is returned.
-                int height = _Image.Height * _Reflectivity / 255;
+                int height = image.Height * reflectivity / 255;
                 if (height == 0)
                 {
                     return mirroredImage;
                 }
-                Image flip = new Bitmap(_Image.Width, height);
+                Image flip = new Bitmap(image.Width, height);
                 using (Graphics gr2 = Graphics.FromImage(flip))
                 {
                     // Scaling y by -1 and shifting by flip's height draws the copied rows upside
                     // down, which gives the mirror image.
                     gr2.Transform = new Matrix(1, 0, 0, -1, 0, flip.Height);
                     gr2.DrawImage(
-                        _Image,
+                        image,
                         new Rectangle(0, 0, flip.Width, flip.Height),
                         0,
-                        _Image.Height - flip.Height,
+                        image.Height - flip.Height,
                         flip.Width,
                         flip.Height,
                         GraphicsUnit.Pixel
                         );
                 }
                 // create a Rectangle from where the reflection shoul untill.
-                Rectangle r2 = new Rectangle(r1.X, r1.Y, r1.Width, r1.Height * _Reflectivity / 255);
+                Rectangle r2 = new Rectangle(r1.X, r1.Y, r1.Width, r1.Height * reflectivity / 255);
 
                 // copy the mirrored portion of the source to the destination image
                 gr.DrawImage(flip, r2);
                 flip.Dispose();
 
                 // The fade is drawn over the reflection, going from a mostly clear background at
-                // the top to the solid background colour at the bottom. _Reflectivity must be
+                // the top to the solid background colour at the bottom. reflectivity must be
                 // within 0..255, or Color.FromArgb throws.
                 LinearGradientBrush brush = new LinearGradientBrush(
                                                         r2,
-                                                        Color.FromArgb(255 - _Reflectivity, _BackgroundColor),
-                                                        _BackgroundColor,
+                                                        Color.FromArgb(255 - reflectivity, backgroundColor),
+                                                        backgroundColor,
                                                         90f
                                                         );
                 gr.FillRectangle(brush, r2);
